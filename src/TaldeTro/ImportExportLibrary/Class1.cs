@@ -167,7 +167,7 @@ namespace TaldeTro.ImportExportLibrary
 			// The file must be closed here because GetConnectionClass opens the same file for
 			// reading right after creating it.
 			writer.Close();
-			return new ConnectionClass(SERVER_NAME,SERVER_DATABASE_NAME,SERVER_USER_NAME,SERVER_USER_PASSWORD,SERVER_OTHER);
+			return myConn;
 		}
 	}
 

@@ -30,20 +30,6 @@ namespace TaldeTro.Web.UI.WebControl
 		
 		public AutoSortablePageableGrid():base()
 		{
-			if(this.AutoPageWay==Way.General && this.AllowAutoPaging)
-			{
-				this.AllowPaging=true;
-				this.PagerStyle.Mode=PagerMode.NumericPages;
-				this.PagerStyle.BackColor = Color.Gainsboro;
-				this.PagerStyle.PageButtonCount=10;
-				this.PagerStyle.HorizontalAlign=HorizontalAlign.Right;
-			}
-			else if(this.AutoPageWay==Way.Advanced)
-			{
-				this.AllowPaging=false;
-			}
-			if(autoPageWay==Way.General)this.AllowAutoPaging=true;else this.AllowAutoPaging=false;
-
 			if(this.Attributes["AllowAutoSort"]==null)
 			{
 				this.Attributes["AllowAutoSort"]="true";
@@ -444,6 +430,19 @@ namespace TaldeTro.Web.UI.WebControl
 
 		protected override void OnInit(EventArgs e)
 		{
+			if(autoPageWay==Way.General)this.AllowAutoPaging=true;else this.AllowAutoPaging=false;
+			if(this.AutoPageWay==Way.General && this.AllowAutoPaging)
+			{
+				this.AllowPaging=true;
+				this.PagerStyle.Mode=PagerMode.NumericPages;
+				this.PagerStyle.BackColor = Color.Gainsboro;
+				this.PagerStyle.PageButtonCount=10;
+				this.PagerStyle.HorizontalAlign=HorizontalAlign.Right;
+			}
+			else if(this.AutoPageWay==Way.Advanced)
+			{
+				this.AllowPaging=false;
+			}
 			if(this.autoPageFontSize.IsEmpty)
 			{
 				this.autoPageFontSize=Unit.Pixel(12);
@@ -499,8 +498,25 @@ namespace TaldeTro.Web.UI.WebControl
             writer.AddAttribute("cellpadding", "0");
             writer.AddAttribute("cellspacing", "0");
             writer.RenderBeginTag("table");
+            RenderPageBar(writer, Location.Top);
+            writer.RenderBeginTag("TR");
+            writer.RenderBeginTag("TD");
+            this.Style["LEFT"] = "0";
+            this.Style["TOP"] = "0";
+            this.Style["POSITION"] = "relative";
+            base.Render(writer);
+            writer.RenderEndTag();
+            writer.RenderEndTag();
+            RenderPageBar(writer, Location.Bottom);
+            writer.RenderEndTag();
+        }
 
-            if (int.Parse(this.Attributes["AutoPageLocation"]) == ((int)Location.Top) || int.Parse(this.Attributes["AutoPageLocation"]) == ((int)Location.Both))
+        /// <summary>
+        /// 在location(顶部或底部)及AutoPageLocation为All时输出分页条
+        /// </summary>
+        private void RenderPageBar(HtmlTextWriter writer, Location location)
+        {
+            if (int.Parse(this.Attributes["AutoPageLocation"]) == ((int)location) || int.Parse(this.Attributes["AutoPageLocation"]) == ((int)Location.All))
             {
                 if (hasPageBar)
                 {
@@ -512,6 +528,7 @@ namespace TaldeTro.Web.UI.WebControl
                     //跳转框
                     writer.AddAttribute("class", this.autoPageSkipInputClass);
                     writer.AddAttribute("id", "Goto_" + this.ClientID);
+                    writer.AddAttribute("name", this.UniqueID);
                     writer.AddStyleAttribute("width", "80px");
                     writer.AddAttribute("MaxLength", "10");
                     writer.AddAttribute("value", GotoValue.Trim().Length > 0 ? GotoValue : "");
@@ -626,15 +643,6 @@ namespace TaldeTro.Web.UI.WebControl
                     writer.RenderEndTag();
 				}
             }
-            writer.RenderBeginTag("TR");
-            writer.RenderBeginTag("TD");
-            this.Style["LEFT"] = "0";
-            this.Style["TOP"] = "0";
-            this.Style["POSITION"] = "relative";
-            base.Render(writer);
-            writer.RenderEndTag();
-            writer.RenderEndTag();
-            writer.RenderEndTag();
         }
 		#endregion
 
@@ -716,7 +724,7 @@ namespace TaldeTro.Web.UI.WebControl
 				
 				//排序规则
 
-				this.Attributes["Sort"]=e.SortExpression + " " + (AscendingOrder=="yes"?"Desc":"ASC");
+				this.Attributes["Sort"]=e.SortExpression + " " + (this.Attributes["SortedAscending"]=="yes"?"ASC":"Desc");
 				
 				//此为部分方式数据自动排序点滴静态数据多用此方式
 
@@ -728,7 +736,7 @@ namespace TaldeTro.Web.UI.WebControl
 						int rowsCount = dt.Rows.Count ;
 						this.RecordCount = rowsCount; 
 
-						dt.DefaultView.Sort=e.SortExpression + " " + (AscendingOrder=="yes"?"Desc":"ASC");
+						dt.DefaultView.Sort=e.SortExpression + " " + (this.Attributes["SortedAscending"]=="yes"?"ASC":"Desc");
 						this.DataSource=dt.DefaultView;
 						base.DataBind();
 					}
@@ -756,8 +764,9 @@ namespace TaldeTro.Web.UI.WebControl
 			}
 			
 			this.RecordCount=RecordCount;
+			dt.DefaultView.Sort=(this.Attributes["Sort"]==null?"":this.Attributes["Sort"].ToString());
 			this.DataSource=(dt.DefaultView);
-			this.DataBind();
+			base.DataBind();
 		}
 		#endregion
 
@@ -808,7 +817,7 @@ namespace TaldeTro.Web.UI.WebControl
 		{
 			if(eventArgument==this.ClientID+"Go")
 			{
-				this.AutoPagable(this.CurrentPageIndex);
+				this.AutoPagable(GotoValue.Trim().Length > 0 ? int.Parse(GotoValue) : this.CurrentPageIndex);
 			}
             if (eventArgument == this.ClientID + "_First")
             {
@@ -1020,6 +1029,14 @@ namespace TaldeTro.Web.UI.WebControl
 
 		public bool LoadPostData(string postDataKey, System.Collections.Specialized.NameValueCollection postCollection)
 		{
+			//顶部及底部各有一个跳转框时，取与上次显示的值不同的那个
+			string lastValue = (string)this.ViewState["GotoValue"] ?? "";
+			GotoValue = lastValue;
+			foreach (string value in postCollection.GetValues(postDataKey))
+			{
+				if (value != lastValue) { GotoValue = value; break; }
+			}
+			this.ViewState["GotoValue"] = GotoValue;
 			return true;
 		}
 		#endregion

@@ -620,12 +620,12 @@ namespace TaldeTro.Web.UI.WebControls
 "     var obj=Sender.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement;\n" + //tbody
                           "    if (strFile=='" + strMaxFileName.Trim() + "'.toUpperCase())    { \n" +
 "        Sender.src='" + onClickMinImg.Trim() + "';\n " +
-         "        obj.rows(3).style.display='block';obj.rows(4).style.display='block';\n" +
+         "        obj.rows[3].style.display='block';obj.rows[4].style.display='block';\n" +
          "    }\n" +
 "    else \n" +
 "    {\n" +
 "        Sender.src='" + OnClickMaxImg.Trim() + "';\n" +
-"       obj.rows(3).style.display='none';obj.rows(4).style.display='none';\n" +
+"       obj.rows[3].style.display='none';obj.rows[4].style.display='none';\n" +
 "    }\n" +
 "}\n";
 
