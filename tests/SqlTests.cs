@@ -24,7 +24,7 @@ namespace WebControls.Tests
 		}
 
 		[Fact]
-		public void GridBindsAQueryOverAnOpenConnection()
+		public void GridBindsAQueryOverASqlConnection()
 		{
 			var grid = new AutoSortablePageableGrid { PageSize = 5, DefaultSortString = "Name desc" };
 			grid.DataBind("select Id, Name from Employees", new SqlConnection(ConnectionXMLDocument.GetConnectionString(Path.Combine(Site.Folder, "example", "Config.xml"))));
