@@ -121,10 +121,8 @@ static void Text(BinaryWriter w, string text, bool shortLength)
     w.Write(Encoding.Unicode.GetBytes(text));
 }
 
-byte[] Batch(string sql)
+byte[] Batch(string sql) => Tokens(w =>
 {
-    var buffer = new MemoryStream();
-    var w = new BinaryWriter(buffer, Encoding.Unicode);
     lock (database)
     {
         try
@@ -201,5 +199,4 @@ byte[] Batch(string sql)
             Done(w, 0x02, 0);
         }
     }
-    return buffer.ToArray();
-}
+});

@@ -736,7 +736,7 @@ namespace TaldeTro.Web.UI.WebControl
 						int rowsCount = dt.Rows.Count ;
 						this.RecordCount = rowsCount; 
 
-						dt.DefaultView.Sort=e.SortExpression + " " + (this.Attributes["SortedAscending"]=="yes"?"ASC":"Desc");
+						dt.DefaultView.Sort=this.Attributes["Sort"];
 						this.DataSource=dt.DefaultView;
 						base.DataBind();
 					}
