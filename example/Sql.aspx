@@ -11,7 +11,7 @@
 <html>
 <body>
 <form runat="server">
-<t:AutoSortablePageableGrid id="Grid" runat="server" AutoGenerateColumns="false" PageSize="5" HasPageBar="true" DefaultSortString="Id">
+<t:AutoSortablePageableGrid id="Grid" runat="server" AutoGenerateColumns="false" PageSize="5" HasPageBar="true" DefaultSortString="Id" AutoPageGoButtonMode="Text">
 	<Columns>
 		<asp:BoundColumn DataField="Id" HeaderText="编号" SortExpression="Id" />
 		<asp:BoundColumn DataField="Name" HeaderText="姓名" SortExpression="Name" />

@@ -1,3 +1,5 @@
+using System.Diagnostics;
+using System.Threading;
 using Xunit;
 
 namespace WebControls.Tests
@@ -73,17 +75,39 @@ namespace WebControls.Tests
 		}
 
 		[Fact]
-		public void GeneralGridPagesWithItsPagerAndKeepsTheSort()
+		public void GoWrittenAsATextLinkPostsBackInChromium()
+		{
+			using (var browser = new Browser())
+			{
+				browser.Open("Sql.aspx");
+				browser.Run("window.before = true; document.getElementById('Goto_Grid').value = '2'; document.getElementById('GridGo').click();");
+				for (var waited = Stopwatch.StartNew(); (bool)browser.Run("return !!window.before || document.readyState != 'complete'") && waited.Elapsed.TotalSeconds < 20; )
+					Thread.Sleep(200);
+				Assert.Equal("/Sql.aspx 当前页:2 6,7,8,9,10", browser.Run(@"
+					var ids = [].slice.call(document.querySelectorAll('#Grid tr'), 1).map(function (row) { return row.cells[0].textContent; });
+					return location.pathname + ' ' + document.body.textContent.match(/当前页:\d+/)[0] + ' ' + ids.join(',');"));
+			}
+		}
+
+		[Fact]
+		public void GeneralGridPagesWithItsPagerAndThePageBarAndKeepsTheSort()
 		{
 			var page = WebPage.Get("General.aspx");
 			Assert.Equal(Page(1, 2, 3, 4, 5), page.Rows());
+			Assert.Contains("当前页:1&nbsp;&nbsp;&nbsp;&nbsp;总页数:5&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;总记录数:23", page.Html);
 			page = page.Click("[ 2 ]");
 			Assert.Equal(Page(6, 7, 8, 9, 10), page.Rows());
-			Assert.Contains(">Page 2</span>", page.Html);
+			page = page.Click("下一页");
+			Shows(page, 3, 11, 12, 13, 14, 15);
+			Assert.Contains(">Page 3</span>", page.Html);
 			page = page.Click("姓名");
-			Assert.Equal(new[] { "User F", "User G", "User H", "User I", "User J" }, Names(page));
-			page = page.Click("[ 3 ]");
 			Assert.Equal(new[] { "User K", "User L", "User M", "User N", "User O" }, Names(page));
+			page = page.Click("[ 4 ]");
+			Assert.Equal(new[] { "User P", "User Q", "User R", "User S", "User T" }, Names(page));
+			page = page.Click("尾页");
+			Assert.Equal(new[] { "User U", "User V", "User W" }, Names(page));
+			page = page.PostBack("Grid", "GridGo", "1");
+			Assert.Equal(new[] { "User A", "User B", "User C", "User D", "User E" }, Names(page));
 		}
 
 		static string[] Names(WebPage page) => System.Array.ConvertAll(page.Rows(), row => row.Substring(row.IndexOf(' ') + 1));

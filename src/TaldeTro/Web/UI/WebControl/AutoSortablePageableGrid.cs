@@ -402,6 +402,17 @@ namespace TaldeTro.Web.UI.WebControl
 			set{autoSortWay=value;}
 		}
 
+        /// <summary>
+        /// 分页条所显示的页码,普通方式的CurrentPageIndex从0开始
+        /// </summary>
+        private int PageBarCurrentPageIndex
+        {
+            get
+            {
+                return this.AutoPageWay == Way.General ? this.CurrentPageIndex + 1 : this.CurrentPageIndex;
+            }
+        }
+
         public string PagerCurrentPageCssClass
         {
             get
@@ -556,7 +567,7 @@ namespace TaldeTro.Web.UI.WebControl
                             writer.RenderEndTag();
                             break;
                         case ButtonMode.Text:
-                            writer.AddAttribute("href", "*");
+                            writer.AddAttribute("href", "#");
                             writer.RenderBeginTag("A");
                             writer.Write(this.autoPageGoButtonText);
                             writer.RenderEndTag();
@@ -571,7 +582,7 @@ namespace TaldeTro.Web.UI.WebControl
                     writer.AddStyleAttribute("font-size", AutoPageFontSize.ToString());
                     writer.RenderBeginTag("span");
                     writer.Write("当前页:");
-                    writer.Write(this.CurrentPageIndex);
+                    writer.Write(this.PageBarCurrentPageIndex);
                     writer.Write("&nbsp;&nbsp;&nbsp;&nbsp;总页数:");
                     writer.Write(this.AutoPageWay == Way.General ? this.PageCount : this.AutoPageCount);
                     writer.Write("&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;");
@@ -581,7 +592,7 @@ namespace TaldeTro.Web.UI.WebControl
 
                     //第一页
                     writer.AddAttribute("id", this.ClientID + "_First");
-                    if ((this.CurrentPageIndex) == 1 || (this.CurrentPageIndex) == 0)
+                    if ((this.PageBarCurrentPageIndex) == 1 || (this.PageBarCurrentPageIndex) == 0)
                     {
                        writer.AddAttribute("disabled", "disabled");
                     }
@@ -596,7 +607,7 @@ namespace TaldeTro.Web.UI.WebControl
                     writer.Write("&nbsp;&nbsp;");
                     //上一页
                     writer.AddAttribute("id", this.ClientID + "_Previous");
-                    if ((this.CurrentPageIndex) == 1 || (this.CurrentPageIndex) == 0)
+                    if ((this.PageBarCurrentPageIndex) == 1 || (this.PageBarCurrentPageIndex) == 0)
                     {
                         writer.AddAttribute("disabled", "disabled");
                     }
@@ -611,7 +622,7 @@ namespace TaldeTro.Web.UI.WebControl
 
                     //下一页
                     writer.AddAttribute("id", this.ClientID + "_Next");
-                    if ((this.CurrentPageIndex) == AutoPageCount || (this.CurrentPageIndex) == 0)
+                    if ((this.PageBarCurrentPageIndex) == AutoPageCount || (this.PageBarCurrentPageIndex) == 0)
                     {
 						writer.AddAttribute("disabled", "disabled");
 					}
@@ -626,7 +637,7 @@ namespace TaldeTro.Web.UI.WebControl
 					
 					//尾页
                     writer.AddAttribute("id", this.ClientID + "_Last");
-                    if ((this.CurrentPageIndex) == AutoPageCount || (this.CurrentPageIndex) == 0)
+                    if ((this.PageBarCurrentPageIndex) == AutoPageCount || (this.PageBarCurrentPageIndex) == 0)
                     {
 						writer.AddAttribute("disabled", "disabled");
 					}
@@ -776,6 +787,8 @@ namespace TaldeTro.Web.UI.WebControl
 			if(this.AllowAutoSort && this.autoSortWay==Way.General)
 			{			
 				this.ViewState["SortTable"]=this.DataSource;
+				this.RecordCount=((DataTable)this.ViewState["SortTable"]).Rows.Count;
+				this.AutoPageCount=(int)System.Math.Ceiling((double)this.RecordCount/this.PageSize);
 				base.DataBind();
 			}
             base.DataBind();
@@ -817,7 +830,7 @@ namespace TaldeTro.Web.UI.WebControl
 		{
 			if(eventArgument==this.ClientID+"Go")
 			{
-				this.AutoPagable(GotoValue.Trim().Length > 0 ? int.Parse(GotoValue) : this.CurrentPageIndex);
+				this.AutoPagable(GotoValue.Trim().Length > 0 ? int.Parse(GotoValue) : this.PageBarCurrentPageIndex);
 			}
             if (eventArgument == this.ClientID + "_First")
             {
@@ -825,11 +838,11 @@ namespace TaldeTro.Web.UI.WebControl
             }
             if (eventArgument == this.ClientID + "_Previous")
             {
-                this.AutoPagable(this.CurrentPageIndex-1);
+                this.AutoPagable(this.PageBarCurrentPageIndex-1);
             }
             if (eventArgument == this.ClientID + "_Next")
             {
-                this.AutoPagable(this.CurrentPageIndex + 1);
+                this.AutoPagable(this.PageBarCurrentPageIndex + 1);
             }
             if (eventArgument == this.ClientID + "_Last")
             {
@@ -896,8 +909,10 @@ namespace TaldeTro.Web.UI.WebControl
 			//将翻数赋给CurrentPageIndex作为第几页有自定义分页项决定
 			this.CurrentPageIndex=AutoPageCurrentPageIndex;
 
-			if(!(this.AllowAutoPaging || this.AllowPaging) && this.AutoPageWay==Way.General)
+			if(this.AutoPageWay==Way.General)
 			{
+				//普通方式由DataGrid自身分页,其页码从0开始
+				this.CurrentPageIndex=System.Math.Max(AutoPageCurrentPageIndex-1,0);
 				this.DataSource=dv;
 			}
 			else
