@@ -8,7 +8,10 @@
 		table.Columns.Add("Name", typeof(string));
 		for (int month = 1; month <= 12; month++)
 			table.Columns.Add(month + "月", typeof(int));
-		for (int i = 1; i <= 30; i++)
+		int rows = Request.QueryString["rows"] == null ? 30 : int.Parse(Request.QueryString["rows"]);
+		if (Request.QueryString["fix"] != null)
+			Grid.FixColumnsCount = int.Parse(Request.QueryString["fix"]);
+		for (int i = 1; i <= rows; i++)
 		{
 			DataRow row = table.NewRow();
 			row[0] = "Shop " + i;
@@ -19,11 +22,16 @@
 		Grid.DataSource = table;
 		Grid.DataBind();
 	}
+
+	void Grid_PreRender(object sender, EventArgs e)
+	{
+		Grid.ToolTip = Grid.Items.Count + " shops";
+	}
 </script>
 <html>
 <body>
 <form runat="server">
-<f:FixColumnsDataGrid id="Grid" runat="server" FixColumnsCount="1" Width="400" Height="200" BackColor="White" />
+<f:FixColumnsDataGrid id="Grid" runat="server" FixColumnsCount="1" Width="400" Height="200" BackColor="White" OnPreRender="Grid_PreRender" />
 </form>
 </body>
 </html>

@@ -1,5 +1,8 @@
+using System.Data;
 using System.Diagnostics;
 using System.Threading;
+using System.Web.UI.WebControls;
+using TaldeTro.Web.UI.WebControl;
 using Xunit;
 
 namespace WebControls.Tests
@@ -108,6 +111,37 @@ namespace WebControls.Tests
 			Assert.Equal(new[] { "User U", "User V", "User W" }, Names(page));
 			page = page.PostBack("Grid", "GridGo", "1");
 			Assert.Equal(new[] { "User A", "User B", "User C", "User D", "User E" }, Names(page));
+		}
+
+		static DataTable Table()
+		{
+			var table = new DataTable();
+			table.Columns.Add("Id", typeof(int));
+			table.Columns.Add("Name", typeof(string));
+			for (int id = 1; id <= 23; id++)
+				table.Rows.Add(id, Row(id).Substring(id.ToString().Length + 1));
+			return table;
+		}
+
+		[Fact]
+		public void GeneralGridBoundToADataViewKeepsItsRowsForThePager()
+		{
+			var view = Table().DefaultView;
+			view.RowFilter = "Id > 3";
+			var grid = new AutoSortablePageableGrid { AutoSortWay = Way.General, AllowPaging = true, PageSize = 5, DataSource = view };
+			grid.DataBind();
+			Assert.Equal((20, 4), (grid.RecordCount, grid.AutoPageCount));
+			grid.OnPageIndexChanged(null, new DataGridPageChangedEventArgs(null, 1));
+			Assert.Equal("9", grid.Items[0].Cells[0].Text);
+		}
+
+		[Fact]
+		public void HeaderLeavesTheOrderAloneWithoutAllowAutoSort()
+		{
+			var grid = new AutoSortablePageableGrid { PageSize = 5, AllowAutoSort = false };
+			grid.DataBind(Table());
+			grid.OnSortCommand(null, new DataGridSortCommandEventArgs(null, new DataGridCommandEventArgs(null, null, new CommandEventArgs("Sort", "Name"))));
+			Assert.Equal("1", grid.Items[0].Cells[0].Text);
 		}
 
 		static string[] Names(WebPage page) => System.Array.ConvertAll(page.Rows(), row => row.Substring(row.IndexOf(' ') + 1));

@@ -10,6 +10,8 @@ namespace WebControls.Tests
 		public void PageHoldsTheFrameTheOverlaysAndTheScript()
 		{
 			var html = WebPage.Get("FixColumns.aspx").Html;
+			Assert.Contains("title=\"30 shops\"", html);
+			Assert.Contains("position:absolute;width:400px;height:200px;", html);
 			Assert.Contains("<div id='LayFrame_Grid' style='left:'><div onscroll=\"this.parentElement.children[1].scrollTop=this.scrollTop;this.parentElement.children[3].scrollLeft=this.scrollLeft\"", html);
 			Assert.Matches("Z-INDEX:1;.*\\s*</div><div .*Z-INDEX:3;.*\\s*</div><div .*Z-INDEX:2;", html);
 			Assert.Contains("<td id=\"HEADER0\">Name</td>", html);
@@ -33,6 +35,23 @@ namespace WebControls.Tests
 				Assert.Matches("^Shop (8|9|10)$", cells[1]);
 				Assert.Matches("^\\d+月$", cells[2]);
 				Assert.Matches("^\\d+$", cells[3]);
+			}
+		}
+
+		[Fact]
+		public void ScrollingWithOneRowOrNoFixedColumnRaisesNoScriptErrorInChromium()
+		{
+			using (var browser = new Browser())
+			{
+				foreach (var path in new[] { "FixColumns.aspx?rows=1", "FixColumns.aspx?fix=0" })
+				{
+					browser.Open(path);
+					Assert.Equal(path + " ", path + " " + browser.Run(@"
+						var done = arguments[0], errors = [], scroller = LayFrame_Grid.children[0];
+						window.onerror = function (message) { errors.push(message); };
+						scroller.dispatchEvent(new Event('scroll'));
+						setTimeout(function () { done(errors.join('|')); }, 300);", true));
+				}
 			}
 		}
 	}

@@ -23,14 +23,14 @@ namespace WebControls.Tests
 				browser.Open("Panel.aspx");
 				var seen = browser.Run(@"
 					var button = document.querySelector('img[onclick]'), panel = document.querySelector('form > table');
-					function state() { return panel.rows[3].style.display + ',' + panel.rows[4].style.display; }
+					function state() { return getComputedStyle(panel.rows[3]).display + ',' + getComputedStyle(panel.rows[4]).display; }
 					var seen = [state()];
 					button.click();
 					seen.push(state());
 					button.click();
 					seen.push(state());
 					return seen.join(' ');");
-				Assert.Equal(", none,none block,block", seen);
+				Assert.Equal("table-row,table-row none,none table-row,table-row", seen);
 			}
 		}
 	}

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Text;
+using System.Text.RegularExpressions;
 using System.Data.SqlClient;
 using TaldeTro.ImportExportLibrary;
 using TaldeTro.Web.UI.WebControl;
@@ -19,6 +21,8 @@ namespace WebControls.Tests
 			Assert.Contains("总页数:3&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;总记录数:12", page.Html);
 			page = page.Click("下一页");
 			Assert.Equal(new[] { "6 Liu", "7 Yang", "8 Huang", "9 Wu", "10 Zhou" }, page.Rows());
+			var viewState = Convert.FromBase64String(Regex.Match(page.Html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value);
+			Assert.DoesNotContain("initial catalog=Dravinix", Encoding.UTF8.GetString(viewState));
 			page = page.Click("姓名");
 			Assert.Equal(new[] { "5 Chen", "8 Huang", "3 Li", "6 Liu", "12 Sun" }, page.Rows());
 		}

@@ -131,6 +131,7 @@ namespace FixColumnsDataGridRelease
 				//在指定了锁定列的情况下，输出固定列与固定列样式
 				this.Page.RegisterStartupScript(this.UniqueID+"FixColumnsSet",CreateFixColumnsScript(FixColumnsCount));
 			}
+			base.OnPreRender(e);
 		}
 
 		protected override void Render(HtmlTextWriter output)
@@ -151,19 +152,17 @@ namespace FixColumnsDataGridRelease
 					output.AddStyleAttribute("BORDER-BOTTOM","1px inset");
 					output.AddStyleAttribute("background-color","White");
 					output.AddStyleAttribute("position","absolute");
-					// Only the number is written, with no unit. A Width of 500px gives "500", and
-					// a percentage Width gives the same bare number.
-					output.AddStyleAttribute("width",this.Width.Value.ToString());
-					output.AddStyleAttribute("height",this.Height.Value.ToString());
+					// The value is written with its unit, so 500px gives "500px" and 50% gives "50%".
+					output.AddStyleAttribute("width",this.Width.ToString());
+					output.AddStyleAttribute("height",this.Height.ToString());
 					
 					//控制层叠次序
 					output.AddStyleAttribute("Z-INDEX","0");
 					//绑定客户端事件----同步滚动条
-					output.AddAttribute("onscroll","this.parentElement.children[1].scrollTop=this.scrollTop;this.parentElement.children[3].scrollLeft=this.scrollLeft");
-					// The onscroll handler above reads the parent's children[1] and children[3],
-					// so the scrolling div and the three overlay divs after it must keep their
-					// order and count. Inserting or removing a sibling changes which elements it
-					// syncs.
+					// The onscroll handler reads the parent's children[1] and children[3], so it is
+					// written only with the three overlay divs, which must keep their order and count.
+					if(FixColumnsCount>0)
+						output.AddAttribute("onscroll","this.parentElement.children[1].scrollTop=this.scrollTop;this.parentElement.children[3].scrollLeft=this.scrollLeft");
 					output.RenderBeginTag(HtmlTextWriterTag.Div);
 			
 					//输出DataGrid
@@ -183,13 +182,13 @@ namespace FixColumnsDataGridRelease
 			
 					//输出固定表格头:
 					//现在输出 表格
-					if(FixColumnsCount>0 && this.Items.Count>1 && this.Visible)
+					if(FixColumnsCount>0 && this.Items.Count>0 && this.Visible)
 					{
 						//背景色
 						if(!this.FixColumnsBgColor.IsEmpty)
 						{
-							// Overlays are only written when there are at least two items, a
-							// stricter test than the one used to register the script.
+							// Overlays are written on the same test as the one used to register
+							// the script.
 							output.AddStyleAttribute("background-color",System.Drawing.ColorTranslator.ToHtml(this.FixColumnsBgColor));
 						}
 						//控制层叠次序
@@ -202,9 +201,9 @@ namespace FixColumnsDataGridRelease
 						output.AddStyleAttribute("BORDER-TOP","1px inset");
 						output.AddStyleAttribute("overflow","hidden");
 						output.AddStyleAttribute("fontcolor","red");
-						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						//描出颜色表格线
 						output.AddStyleAttribute("border-color",System.Drawing.ColorTranslator.ToHtml(this.BorderColor));
+						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						output.RenderEndTag();
 
 						//背景色
@@ -220,9 +219,9 @@ namespace FixColumnsDataGridRelease
 						output.AddStyleAttribute("BORDER-TOP","1px inset");
 						output.AddStyleAttribute("color","yellow");
 						output.AddStyleAttribute("overflow","hidden");
-						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						//描出颜色表格线
 						output.AddStyleAttribute("border-color",System.Drawing.ColorTranslator.ToHtml(this.BorderColor));
+						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						output.RenderEndTag();
 
 						//背景色
@@ -237,9 +236,9 @@ namespace FixColumnsDataGridRelease
 						output.AddStyleAttribute("top","0");
 						output.AddStyleAttribute("BORDER-TOP","1px inset");
 						output.AddStyleAttribute("overflow","hidden");
-						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						//描出颜色表格线
 						output.AddStyleAttribute("border-color",System.Drawing.ColorTranslator.ToHtml(this.BorderColor));
+						output.RenderBeginTag(HtmlTextWriterTag.Div);
 						output.RenderEndTag();
 					}
 

@@ -103,11 +103,9 @@ namespace TaldeTro.ImportExportLibrary
 			string strSqlPassword="";
 			string strSqlOther="";
 
-			// This runs before the try, so a wrong root element or a DOCTYPE raises a plain
-			// XmlException without the file-path message.
-			reader.ReadStartElement("ConnectionString");
 			try
 			{
+				reader.ReadStartElement("ConnectionString");
 				// ReadElementString needs the elements in exactly this order and skips the
 				// comments written before each one. Keep this order the same as in
 				// CreateConnectionStringFile.

@@ -483,6 +483,8 @@ namespace TaldeTro.Web.UI.WebControl
 			{
 				this.StrConnectionString="";
 			}
+			//ViewState中的连接字符串含密码,须加密;回发时须在载入ViewState前注册
+			this.Page.RegisterRequiresViewStateEncryption();
 
 			if(this.QueryString==null)
 			{
@@ -719,7 +721,7 @@ namespace TaldeTro.Web.UI.WebControl
 
 		public void OnSortCommand(object sender,DataGridSortCommandEventArgs e)
 		{
-			if(this.AllowSorting &&this.AllowSorting)
+			if(this.AllowAutoSort &&this.AllowSorting)
 			{
 				string SortColumn=this.Attributes["SortExpression"];
 				string AscendingOrder=this.Attributes["SortedAscending"];
@@ -767,7 +769,7 @@ namespace TaldeTro.Web.UI.WebControl
 			double pageCount = System.Math.Ceiling((double)RecordCount/this.PageSize);
 			if(pageCount>0)
 			{
-				this.CurrentPageIndex=(pageCount>=e.NewPageIndex?e.NewPageIndex:RecordCount-1);
+				this.CurrentPageIndex=(pageCount>e.NewPageIndex?e.NewPageIndex:(int)pageCount-1);
 			}
 			else
 			{
@@ -786,7 +788,8 @@ namespace TaldeTro.Web.UI.WebControl
 		{
 			if(this.AllowAutoSort && this.autoSortWay==Way.General)
 			{			
-				this.ViewState["SortTable"]=this.DataSource;
+				//DataView不能存入ViewState,存其所示的行
+				this.ViewState["SortTable"]=this.DataSource is DataView?((DataView)this.DataSource).ToTable():this.DataSource;
 				this.RecordCount=((DataTable)this.ViewState["SortTable"]).Rows.Count;
 				this.AutoPageCount=(int)System.Math.Ceiling((double)this.RecordCount/this.PageSize);
 				base.DataBind();
@@ -798,7 +801,7 @@ namespace TaldeTro.Web.UI.WebControl
         {
             if (this.AllowAutoSort && this.autoSortWay == Way.General)
             {
-				this.ViewState["SortTable"]=this.DataSource;
+				this.ViewState["SortTable"]=this.DataSource is DataView?((DataView)this.DataSource).ToTable():this.DataSource;
                 base.DataBind();
                 return;
             }
@@ -817,7 +820,7 @@ namespace TaldeTro.Web.UI.WebControl
 		{
             if (this.AllowAutoSort && this.autoSortWay == Way.General)
             {
-				this.ViewState["SortTable"]=this.DataSource;
+				this.ViewState["SortTable"]=this.DataSource is DataView?((DataView)this.DataSource).ToTable():this.DataSource;
                 base.DataBind();
                 return;
             }

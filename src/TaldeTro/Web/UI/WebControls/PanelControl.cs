@@ -239,7 +239,7 @@ namespace TaldeTro.Web.UI.WebControls
             {
                 onClickMaxImg = "Images/DownClick.gif";
             }
-            if (fontStyle.Equals(null))
+            if (fontStyle == FontStyle.Regular)
             {
                 fontStyle = FontStyle.Bold;
             }
@@ -410,7 +410,7 @@ namespace TaldeTro.Web.UI.WebControls
                     // the title cell, not the row.
                     output.RenderBeginTag(HtmlTextWriterTag.Tr);
                     output.AddAttribute(HtmlTextWriterAttribute.Height, titleAreaHeight.ToString());
-                    output.AddStyleAttribute(HtmlTextWriterStyle.FontWeight, fontStyle.ToString());
+                    output.AddStyleAttribute(HtmlTextWriterStyle.FontWeight, (fontStyle & FontStyle.Bold) != 0 ? "bold" : "normal");
 
                     // A background image takes precedence over the background colour. OnInit
                     // supplies a default image URL, so the colour is used only if the URL is null
@@ -620,7 +620,7 @@ namespace TaldeTro.Web.UI.WebControls
 "     var obj=Sender.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement.parentElement;\n" + //tbody
                           "    if (strFile=='" + strMaxFileName.Trim() + "'.toUpperCase())    { \n" +
 "        Sender.src='" + onClickMinImg.Trim() + "';\n " +
-         "        obj.rows[3].style.display='block';obj.rows[4].style.display='block';\n" +
+         "        obj.rows[3].style.display='';obj.rows[4].style.display='';\n" +
          "    }\n" +
 "    else \n" +
 "    {\n" +
