@@ -79,7 +79,7 @@ namespace TaldeTro.Web.UI.WebControl
 			this.PageIndexChanged+=new DataGridPageChangedEventHandler(OnPageIndexChanged);
 			if(this.Attributes["AutoPageLocation"]==null)
 			{
-				this.Attributes["AutoPageLocation"]=((short)0).ToString();
+				this.Attributes["AutoPageLocation"]=((int)Location.Top).ToString();
 			}
 		}
 		[System.ComponentModel.Category("自动化设置")]
@@ -140,7 +140,7 @@ namespace TaldeTro.Web.UI.WebControl
 		{
 			get
 			{
-				return this.Attributes["AutoCreateStyle"]=="yes"?true:false;
+				return this.Attributes["AutoCreateStyle"]=="yes";
 			}
 			set
 			{
@@ -352,7 +352,7 @@ namespace TaldeTro.Web.UI.WebControl
 		[System.ComponentModel.Description("页数") ]
 		public int AutoPageCount
 		{
-			get{return int.Parse(this.Attributes["AutoPageCount"]==null?"0":this.Attributes["AutoPageCount"].ToString());}
+			get{return int.Parse(this.Attributes["AutoPageCount"]==null?"0":this.Attributes["AutoPageCount"]);}
 			set{this.Attributes["AutoPageCount"]=value.ToString();}
 		}
 
@@ -708,7 +708,7 @@ namespace TaldeTro.Web.UI.WebControl
 				{
 					if(SortColumn==this.Columns[i].SortExpression)
 					{
-						TableCell cell=((TableRow)e.Item).Cells[i];
+						TableCell cell=e.Item.Cells[i];
 						Label sortLabel=new Label();
 						sortLabel.Font.Name="webdings";
 						sortLabel.Font.Size=FontUnit.XSmall;
@@ -746,8 +746,7 @@ namespace TaldeTro.Web.UI.WebControl
 					if(this.ViewState["SortTable"]!=null)
 					{
 						DataTable dt=(DataTable)ViewState["SortTable"];
-						int rowsCount = dt.Rows.Count ;
-						this.RecordCount = rowsCount; 
+						this.RecordCount = dt.Rows.Count;
 
 						dt.DefaultView.Sort=this.Attributes["Sort"];
 						this.DataSource=dt.DefaultView;
@@ -777,7 +776,7 @@ namespace TaldeTro.Web.UI.WebControl
 			}
 			
 			this.RecordCount=RecordCount;
-			dt.DefaultView.Sort=(this.Attributes["Sort"]==null?"":this.Attributes["Sort"].ToString());
+			dt.DefaultView.Sort=(this.Attributes["Sort"]==null?"":this.Attributes["Sort"]);
 			this.DataSource=(dt.DefaultView);
 			base.DataBind();
 		}
@@ -866,14 +865,14 @@ namespace TaldeTro.Web.UI.WebControl
             string querystr = this.QueryString;
             if (this.Attributes["DefaultSortString"].Length > 0 && querystr.IndexOf("order by") == -1)
             {
-                querystr = querystr + " order by " + this.Attributes["DefaultSortString"].ToString();
+                querystr = querystr + " order by " + this.Attributes["DefaultSortString"];
             }
             if (this.QueryString.Trim().Length > 0)
             {
                 SqlConnection Connection = new SqlConnection(this.StrConnectionString);
-                SqlDataAdapter Command = new SqlDataAdapter(querystr, Connection);
+                SqlDataAdapter Adapter = new SqlDataAdapter(querystr, Connection);
                 dt = new DataTable();
-                Command.Fill(dt);
+                Adapter.Fill(dt);
                 Connection.Close();
                 Connection.Dispose();
             }
@@ -887,10 +886,10 @@ namespace TaldeTro.Web.UI.WebControl
 			
 			int start,end;
 			DataView dv=new DataView(dt);
-			dv.Sort = (this.Attributes["Sort"]==null?"":this.Attributes["Sort"].ToString());
+			dv.Sort = (this.Attributes["Sort"]==null?"":this.Attributes["Sort"]);
 
 			this.AutoPageCount=(int)System.Math.Ceiling(((double)(dv.Table.Rows.Count)/this.PageSize));
-			this.RecordCount=(int)dv.Table.Rows.Count;
+			this.RecordCount=dv.Table.Rows.Count;
 
 			if(this.AutoPageCount>0)
 			{
@@ -929,7 +928,7 @@ namespace TaldeTro.Web.UI.WebControl
 				
 				end=(AutoPageCurrentPageIndex*this.PageSize)-1;
 				
-				start=start=end-this.PageSize+1;
+				start=end-this.PageSize+1;
 				for(int i=start;i<=end;i++)
 				{
 					if(i<this.RecordCount && i>=0)
@@ -959,21 +958,21 @@ namespace TaldeTro.Web.UI.WebControl
 			string querystr=this.QueryString;
             if (this.Attributes["DefaultSortString"].Length > 0 && querystr.IndexOf(" order by") == -1)
             {
-                querystr = querystr + " order by " + this.Attributes["DefaultSortString"].ToString();
+                querystr = querystr + " order by " + this.Attributes["DefaultSortString"];
             }
             
-			SqlDataAdapter Command =new SqlDataAdapter(querystr,Connection);
+			SqlDataAdapter Adapter =new SqlDataAdapter(querystr,Connection);
 			DataTable dt = new DataTable();
-			Command.Fill(dt);
+			Adapter.Fill(dt);
 
 			DataTable dtcoll=null;
 			
 			int start,end;
 			DataView dv=new DataView(dt);
-			dv.Sort = (this.Attributes["Sort"]==null?"":this.Attributes["Sort"].ToString());
+			dv.Sort = (this.Attributes["Sort"]==null?"":this.Attributes["Sort"]);
 
 			this.AutoPageCount=(int)System.Math.Ceiling(((double)(dv.Table.Rows.Count)/this.PageSize));
-			this.RecordCount=(int)dv.Table.Rows.Count;
+			this.RecordCount=dv.Table.Rows.Count;
 
 			if(this.AutoPageCount>0)
 			{
@@ -1010,7 +1009,7 @@ namespace TaldeTro.Web.UI.WebControl
 				
 				end=(AutoPageCurrentPageIndex*this.PageSize)-1;
 				
-				start=start=end-this.PageSize+1;
+				start=end-this.PageSize+1;
 				for(int i=start;i<=end;i++)
 				{
 					if(i<this.RecordCount && i>=0)
