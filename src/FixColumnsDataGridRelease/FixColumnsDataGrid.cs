@@ -92,10 +92,10 @@ namespace FixColumnsDataGridRelease
 			{
 				// Header ids are HEADER0, HEADER1 and so on, by cell index. They do not include
 				// UniqueID, so two such grids on one page produce the same ids.
-				int maxCount=((TableRow)e.Item).Cells.Count;
+				int maxCount=e.Item.Cells.Count;
 				for(int i=0;i<maxCount;i++)
 				{
-					((WebControl)((TableRow)e.Item).Cells[i]).Attributes["id"]="HEADER"+i.ToString();
+					e.Item.Cells[i].Attributes["id"]="HEADER"+i.ToString();
 				}
 			}
 		}
@@ -114,8 +114,7 @@ namespace FixColumnsDataGridRelease
 				// The variables are declared ahead of the resource script text. Frame names the
 				// div whose id Render writes as 'LayFrame_' plus UniqueID, so both spellings must
 				// match.
-				script.Append("")
-					.Append("var Frame=LayFrame_"+this.UniqueID+";")
+				script.Append("var Frame=LayFrame_"+this.UniqueID+";")
 					.Append("var FixColumnsNum="+FixColumnsNum+";")
 					.Append(ResourceFactory.RManager.GetString("Bao"));
 			}
