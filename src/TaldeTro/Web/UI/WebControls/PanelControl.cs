@@ -440,7 +440,7 @@ namespace TaldeTro.Web.UI.WebControls
 
                                     if (titleImgUrl != null)
                                     {
-                                        output.AddAttribute("src", titleImgUrl.ToString());
+                                        output.AddAttribute("src", titleImgUrl);
                                         output.AddAttribute("align", "absmiddle");
                                         output.RenderBeginTag(HtmlTextWriterTag.Img);
                                         output.RenderEndTag();
@@ -533,14 +533,11 @@ namespace TaldeTro.Web.UI.WebControls
                     output.RenderEndTag();
                     // The work area height comes from Height, TitleBottomHeight and
                     // PanelBorderWidth. Changing any of them moves the content area.
-                    double intHeight = (double)height.Value;
-                    double intTitleBottomHeight = (double)titleBottomHeight.Value;
-                    double intPanelBorderWitdth = (double)panelBorderWidth.Value;
                     // The work area gets the panel height less the title underline and the top and
                     // bottom borders. With the defaults, 200 - 1 - (1 * 2) = 197px. Only the
                     // numeric Values are subtracted, and their unit types are not compared.
-                    intHeight = intHeight - intTitleBottomHeight - (intPanelBorderWitdth*2);
-                    output.AddAttribute(HtmlTextWriterAttribute.Height, intHeight.ToString()+"px");
+                    double workAreaHeight = height.Value - titleBottomHeight.Value - (panelBorderWidth.Value*2);
+                    output.AddAttribute(HtmlTextWriterAttribute.Height, workAreaHeight.ToString()+"px");
                     // A width of "*" leaves the middle column to take whatever width the border
                     // columns do not use.
                     output.AddAttribute(HtmlTextWriterAttribute.Width, "*");
